@@ -1,0 +1,29 @@
+using System;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Boo.Lang;
+using UnityScript.Lang;
+
+[Serializable]
+public class GuiTextZombie : MonoBehaviour
+{
+	public virtual new void OnGUI()
+	{
+		// Rows sit at fixed pixel offsets 20 apart in the top left and do not scale with the
+		// screen.
+		GUI.Label(
+			new Rect((float)10, (float)10, (float)300, (float)20),
+			"Use the WASD keys  to move");
+		GUI.Label(
+			new Rect((float)10, (float)30, (float)300, (float)20), 
+		"Hold 'Shift' to run");
+		GUI.Label(
+			new Rect((float)10, (float)50, (float)300,
+				(float)20),
+			"Press the keys 1-5 to test extra animations");
+	}
+
+	public virtual void Main()
+	{
+	}
+}

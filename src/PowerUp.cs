@@ -1,0 +1,34 @@
+using System;
+using System.Collections;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Boo.Lang;
+using UnityScript.Lang;
+
+[Serializable]
+public class PowerUp : MonoBehaviour
+{
+	public virtual new void Start()
+	{
+	}
+
+	public virtual new void Update()
+	{
+	}
+
+	/// <summary>
+	/// Unity runs this handler as a coroutine, so the material's alpha drops to 0 one second after
+	/// a hit.
+	/// </summary>
+	public virtual IEnumerator OnCollisionEnter(Collision collision)
+	{
+		yield return new WaitForSeconds((float)1);
+		Color color = gameObject.GetComponent<Renderer>().material.color;
+		color.a = 0;
+		gameObject.GetComponent<Renderer>().material.color = color;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Boo.Lang;
+using UnityScript.Lang;
+
+/// <summary>
+/// Setting shake above 0 starts a shake that drains at decreaseFactor per second, so 0.5 lasts
+/// about half a second.
+/// </summary>
+[Serializable]
+public class ShakeCamera : MonoBehaviour
+{
+	public Transform camTransform;
+
+	public float shake;
+
+	public float shakeAmount;
+
+	public float decreaseFactor;
+
+	public Vector3 originalPos;
+
+	public ShakeCamera()
+	{
+		shakeAmount = 0.7f;
+		decreaseFactor = 1f;
+	}
+
+	public virtual new void Awake()
+	{
+		if ((UnityEngine.Object)camTransform == (UnityEngine.Object)null)
+		{
+			camTransform = GetComponent(typeof(Transform)) as Transform;
+		}
+	}
+
+	/// <summary>
+	/// The rest pose is taken on enable, and every idle frame snaps back to it.
+	/// </summary>
+	public virtual void OnEnable()
+	{
+		originalPos = camTransform.localPosition;
+	}
+
+	public virtual new void Update()
+	{
+		if (shake > 0)
+		{
+			camTransform.localPosition =
+				originalPos + UnityEngine.Random.insideUnitSphere * shakeAmount;
+			shake -= Time.deltaTime * decreaseFactor;
+		}
+		else
+		{
+			shake = 0;
+			camTransform.localPosition =
+				originalPos;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
