@@ -42,6 +42,7 @@ public class SaveLife : MonoBehaviour
 			new Rect((float)(Screen.width / 4), (float)(Screen.height / 2.7f), (float)(Screen.width / 2), (float)(Screen.height / 2)),
 		imgBtnSaveLife, "Continue"))
 		{
+			PlayerPrefs.SetInt ("canContinue", 1);
 		}
 		timer = startTime += Time.deltaTime;
 		GUI.DrawTexture(

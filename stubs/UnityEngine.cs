@@ -156,18 +156,20 @@ namespace UnityEngine
 
         public static void Frame ()
         {
-            foreach (var script in Scripts ()) {
-                if (!script.awake) {
-                    script.awake = true;
-                    script.Call ("Awake");
-                    if (script.enabled)
-                        script.Call ("OnEnable");
+            // Scripts that a Start creates start in the same frame.
+            for (List<MonoBehaviour> fresh; (fresh = Scripts ().Where (s => !s.awake || s.enabled && !s.started).ToList ()).Count > 0;)
+                foreach (var script in fresh) {
+                    if (!script.awake) {
+                        script.awake = true;
+                        script.Call ("Awake");
+                        if (script.enabled)
+                            script.Call ("OnEnable");
+                    }
+                    if (script.enabled && !script.started) {
+                        script.started = true;
+                        script.Call ("Start");
+                    }
                 }
-                if (script.enabled && !script.started) {
-                    script.started = true;
-                    script.Call ("Start");
-                }
-            }
             foreach (var message in new[] { "FixedUpdate", "Update" })
                 foreach (var script in Scripts ().Where (s => s.enabled && s.started))
                     script.Call (message);
