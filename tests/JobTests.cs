@@ -29,6 +29,7 @@ public class JobTests
         Assert.Contains ("priceLabel: 500", screen);
         Assert.Contains ("buttons: lockedBtn next prev", screen);
         Assert.Contains ("drum0 1.42 drum1 6.53", Play ("click prev", "wait 1.7"));
+        Assert.Contains ("drum1 1.42", Play ("click next", "wait 1.1"));
     }
 
     [Fact]
@@ -40,6 +41,7 @@ public class JobTests
         string screen = Play ("click lockedBtn");
         Assert.Contains ("totalCoins: 100", screen);
         Assert.Contains ("buttons: playBtn next prev", screen);
+        Assert.Contains ("buttons: playBtn next prev", Play ("click next", "wait 1.1", "click prev"));
     }
 
     [Fact]
@@ -153,5 +155,78 @@ public class JobTests
         Assert.Contains ("walker at (4.32, 0, 0)", Play ("move 1 0", "wait 1"));
         Assert.Contains ("walker at (4.32, 1.23, 0)", Play ("move 0 0", "jump", "wait 0.2"));
         Assert.Contains ("walker at (4.32, 0, 0)", Play ("wait 1"));
+    }
+
+    // The rules that the jobs rest on.
+
+    [Fact]
+    public void SavedCoinsAreKeptOnTheNextStart ()
+    {
+        PlayerPrefs.SetInt ("totalCoins", 100);
+        Assert.Contains ("totalCoins: 100", Play ("load MainMenu"));
+    }
+
+    [Fact]
+    public void PagingIsBlockedDuringASlideAndAtEitherEnd ()
+    {
+        Assert.Contains ("drum0 -6.53 drum1 1.42 drum2 6.53", Play ("click prev", "click next", "click next", "wait 2"));
+        for (int drum = 2; drum < 9; drum++)
+            Play ("click next", "wait 1.1");
+        Assert.Contains ("drum8 1.42", Play ("click next", "wait 1.1"));
+    }
+
+    [Fact]
+    public void LanesStopAtOneAndThreeAndShortSwipesAreIgnored ()
+    {
+        Assert.Contains ("lane 1 ", Play ("load Game Play", "left", "swipe 10"));
+        Assert.Contains ("lane 3 ", Play ("right", "right", "right", "swipe -10"));
+    }
+
+    [Fact]
+    public void HumanKillsAMortalDrumAndPlaysDie ()
+    {
+        string screen = Play ("load Game Play", "hit Human", "wait 4");
+        Assert.Contains ("human0 plays Die", screen);
+        Assert.Contains ("totalScore: 0", screen);
+    }
+
+    [Fact]
+    public void ShieldedDrumPassesFireAndHumans ()
+    {
+        Play ("load Game Play");
+        Random.InitState (1);
+        string screen = Play ("hit PowerUp", "hit Fire", "hit Human", "wait 4");
+        Assert.Contains ("rolling immune", screen);
+        Assert.DoesNotContain ("plays Die", screen);
+    }
+
+    [Fact]
+    public void BonusPointsAddToTheScoreWithTheirText ()
+    {
+        Play ("load Game Play", "hit Zombie");
+        Random.InitState (0);
+        string screen = Play ("hit PowerUp");
+        Assert.Contains ("scoreText: 17", screen);
+        Assert.Contains ("PowerUpTxt: 16 +", screen);
+        Assert.Contains ("rolling mortal", screen);
+    }
+
+    [Fact]
+    public void DeathIsCountedOnce () =>
+        Assert.Contains ("totalCoins: 451", Play ("load Game Play", "hit Zombie", "hit Fire", "hit Fire", "wait 4", "click home"));
+
+    [Fact]
+    public void BestScoreIsKeptWhenARunScoresLess ()
+    {
+        PlayerPrefs.SetInt ("heighestScore", 5);
+        Assert.Contains ("totalScore: 1\nhighScore: 5", Play ("load Game Play", "hit Zombie", "hit Fire", "wait 4"));
+    }
+
+    [Fact]
+    public void PauseDoesNothingAfterDeath ()
+    {
+        string screen = Play ("load Game Play", "hit Fire", "click pause");
+        Assert.Contains ("buttons: pause\n", screen);
+        Assert.Contains ("zombie animators on: 40", screen);
     }
 }
