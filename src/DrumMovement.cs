@@ -39,6 +39,7 @@ public class DrumMovement : MonoBehaviour
 
     Vector2 fp;
     Vector2 lp;
+    int creditedScore;
     
     public bool swipe_right;
     public bool swipe_left;
@@ -180,8 +181,10 @@ public class DrumMovement : MonoBehaviour
             }
 			totalScore.GetComponent<Text>().text=score.ToString();
 			highScore.GetComponent<Text>().text=PlayerPrefs.GetInt("heighestScore").ToString();
-            // Coins grow by the run's score, including any bonus points.
-            PlayerPrefs.SetInt("totalCoins", PlayerPrefs.GetInt("totalCoins") + score);
+            // Coins grow by the run's score, including any bonus points, less what an earlier death
+            // of this run (before a continue) already added.
+            PlayerPrefs.SetInt("totalCoins", PlayerPrefs.GetInt("totalCoins") + score - creditedScore);
+            creditedScore = score;
 			stats.gameObject.SetActive(true);
         }
 

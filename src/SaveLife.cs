@@ -28,6 +28,7 @@ public class SaveLife : MonoBehaviour
 
 	public virtual new void Update()
 	{
+		timer = startTime += Time.deltaTime;
 	}
 
 	/// <summary>
@@ -44,7 +45,6 @@ public class SaveLife : MonoBehaviour
 		{
 			PlayerPrefs.SetInt ("canContinue", 1);
 		}
-		timer = startTime += Time.deltaTime;
 		GUI.DrawTexture(
 			new Rect((float)(Screen.width / 4), (float)(Screen.height / 1.5f), (float)(Screen.width / 4 * 2), (float)(Screen.height / 14)), 
 		(Texture)emptyProgressBar);

@@ -123,6 +123,7 @@ namespace UnityEngine
         public static readonly List<string> happened = new ();
         public static readonly List<string> drawn = new ();   // what OnGUI drew in the last frame
         public static string click;                            // the OnGUI button clicked in the next frame
+        internal static bool layout;                           // OnGUI's layout pass: nothing drawn or clicked
         public static Action<string> build;                    // builds a scene by its name
         internal static string levelToLoad;
         internal static int frames;
@@ -179,8 +180,12 @@ namespace UnityEngine
                     Run (entry.routine);
                 }
             drawn.Clear ();
-            foreach (var script in Scripts ().Where (s => s.enabled && s.started))
-                script.Call ("OnGUI");
+            // As in Unity, OnGUI runs once for each GUI event of a frame: layout, then repaint.
+            foreach (bool pass in new[] { true, false }) {
+                layout = pass;
+                foreach (var script in Scripts ().Where (s => s.enabled && s.started))
+                    script.Call ("OnGUI");
+            }
             Input.Clear ();
             click = null;
             frames++;
@@ -341,14 +346,20 @@ namespace UnityEngine
     // Writes down what OnGUI draws; a button answers true in the frame the host clicks it.
     public static class GUI
     {
-        public static void Label (Rect position, string text) => Engine.drawn.Add ($"label \"{text}\" {position}");
-        public static void DrawTexture (Rect position, Texture image) => Engine.drawn.Add ($"texture {image.name} {position}");
+        public static void Label (Rect position, string text) => Draw ($"label \"{text}\" {position}");
+        public static void DrawTexture (Rect position, Texture image) => Draw ($"texture {image.name} {position}");
         public static bool Button (Rect position, Texture image, GUIStyle style) => Button (position, image.name);
 
         public static bool Button (Rect position, string text)
         {
-            Engine.drawn.Add ($"button \"{text}\" {position}");
-            return Engine.click == text;
+            Draw ($"button \"{text}\" {position}");
+            return !Engine.layout && Engine.click == text;
+        }
+
+        static void Draw (string what)
+        {
+            if (!Engine.layout)
+                Engine.drawn.Add (what);
         }
     }
 

@@ -115,12 +115,14 @@ public class JobTests
     [Fact]
     public void ContinueRollsAgainWithThreeSecondsOfGrace ()
     {
-        Assert.Contains ("gui: texture fullBar (250, 666.67, 500, 71)", Play ("load Game Play", "hit Fire", "wait 13"));
+        Assert.Contains ("gui: texture fullBar (250, 666.67, 250, 71)", Play ("load Game Play", "hit Zombie", "hit Fire", "wait 8"));
+        Assert.Contains ("gui: texture fullBar (250, 666.67, 500, 71)", Play ("wait 5"));
         string screen = Play ("click Continue");
         Assert.DoesNotContain ("totalScore", screen);
         Assert.Contains ("rolling immune", screen);
         Assert.Contains ("rolling", Play ("wait 1", "hit Fire"));
         Assert.Contains ("frozen mortal", Play ("wait 2.5", "hit Fire"));
+        Assert.Contains ("totalCoins: 451", Play ("wait 4", "click home"));
     }
 
     [Fact]
