@@ -1,8 +1,5 @@
 using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class GuiTextZombie : MonoBehaviour

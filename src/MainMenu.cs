@@ -1,10 +1,6 @@
 using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 using UnityEngine.Advertisements;
 
 /// <summary>
@@ -118,8 +114,8 @@ public class MainMenu : MonoBehaviour
 		{
 			i--;
 			
-			((Text)priceLabel.GetComponent(typeof(Text))).text = PlayerPrefs.GetInt(RuntimeServices.op_Addition("priceDrum", i)).ToString();
-			if (PlayerPrefs.GetString(RuntimeServices.op_Addition("ownDrum", i)) == "true")
+			((Text)priceLabel.GetComponent(typeof(Text))).text = PlayerPrefs.GetInt("priceDrum" + i).ToString();
+			if (PlayerPrefs.GetString("ownDrum" + i) == "true")
 			{
 				playBtn.SetActive(true);
 				lockedBtn.SetActive(false);
@@ -141,8 +137,8 @@ public class MainMenu : MonoBehaviour
 		if (drums[i].transform.position.Equals(new Vector3(1.42f, 2.72f, (float)0)) && i < ((System.Array)drums).Length - 1)
 		{
 			i++;
-			((Text)priceLabel.GetComponent(typeof(Text))).text = PlayerPrefs.GetInt(RuntimeServices.op_Addition("priceDrum", i)).ToString();
-			if (PlayerPrefs.GetString(RuntimeServices.op_Addition("ownDrum", i)) == "true")
+			((Text)priceLabel.GetComponent(typeof(Text))).text = PlayerPrefs.GetInt("priceDrum" + i).ToString();
+			if (PlayerPrefs.GetString("ownDrum" + i) == "true")
 			{
 				playBtn.SetActive(true);
 				lockedBtn.SetActive(false);
@@ -170,12 +166,12 @@ public class MainMenu : MonoBehaviour
 	{
 		// With 450 coins, drum 1 at 500 shows the warning; with 600 coins it is bought and 100
 		// remain.
-		if (PlayerPrefs.GetInt("totalCoins") >= PlayerPrefs.GetInt(RuntimeServices.op_Addition("priceDrum", i)))
+		if (PlayerPrefs.GetInt("totalCoins") >= PlayerPrefs.GetInt("priceDrum" + i))
 		{
 			PlayerPrefs.SetInt(
 				"totalCoins",
-				PlayerPrefs.GetInt("totalCoins") - PlayerPrefs.GetInt(RuntimeServices.op_Addition("priceDrum", i)));
-			PlayerPrefs.SetString(RuntimeServices.op_Addition("ownDrum", i), "true");
+				PlayerPrefs.GetInt("totalCoins") - PlayerPrefs.GetInt("priceDrum" + i));
+			PlayerPrefs.SetString("ownDrum" + i, "true");
 			((Text)totalCoins.GetComponent(typeof(Text))).text = PlayerPrefs.GetInt("totalCoins").ToString();
 			
 			playBtn.SetActive(true);

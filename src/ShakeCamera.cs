@@ -1,8 +1,5 @@
 using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 /// <summary>
 /// Setting shake above 0 starts a shake that drains at decreaseFactor per second, so 0.5 lasts
