@@ -23,7 +23,7 @@ public class FPSWalker : MonoBehaviour
 		moveDirection = Vector3.zero;
 	}
 
-	public virtual new void FixedUpdate()
+	public virtual void FixedUpdate()
 	{
 		// Input and jump are read only on the ground, so the last grounded velocity carries
 		// through the air.

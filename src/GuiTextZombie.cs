@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 public class GuiTextZombie : MonoBehaviour
 {
-	public virtual new void OnGUI()
+	public virtual void OnGUI()
 	{
 		// Rows sit at fixed pixel offsets 20 apart in the top left and do not scale with the
 		// screen.

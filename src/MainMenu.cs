@@ -44,7 +44,7 @@ public class MainMenu : MonoBehaviour
 
 	public GameObject showAd;
 
-	public virtual new void Start()
+	public virtual void Start()
 	{
 		// A stored 0, whether the key is missing or coins were spent down to nothing, sets the
 		// balance to 450.
@@ -80,7 +80,7 @@ public class MainMenu : MonoBehaviour
 		page = 0;
 	}
 
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		if (Advertisement.IsReady("rewardedVideo"))
 			showAd.SetActive(true);

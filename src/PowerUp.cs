@@ -5,11 +5,11 @@ using UnityEngine;
 [Serializable]
 public class PowerUp : MonoBehaviour
 {
-	public virtual new void Start()
+	public virtual void Start()
 	{
 	}
 
-	public virtual new void Update()
+	public virtual void Update()
 	{
 	}
 

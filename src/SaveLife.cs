@@ -18,12 +18,12 @@ public class SaveLife : MonoBehaviour
 
 	public float max;
 
-	public virtual new void Start()
+	public virtual void Start()
 	{
 		startTime = 0;
 	}
 
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		timer = startTime += Time.deltaTime;
 	}
@@ -31,7 +31,7 @@ public class SaveLife : MonoBehaviour
 	/// <summary>
 	/// The bar fills over 10 seconds of accumulated timer, and Lerp clamps it to full after that.
 	/// </summary>
-	public virtual new void OnGUI()
+	public virtual void OnGUI()
 	{
 		GUI.DrawTexture(
 			new Rect((float)(Screen.width / 8), (float)(Screen.height / 4.2f), (float)(Screen.width / 1.4f), (float)(Screen.height / 3)), 

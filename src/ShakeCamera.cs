@@ -24,7 +24,7 @@ public class ShakeCamera : MonoBehaviour
 		decreaseFactor = 1f;
 	}
 
-	public virtual new void Awake()
+	public virtual void Awake()
 	{
 		if ((UnityEngine.Object)camTransform == (UnityEngine.Object)null)
 		{
@@ -40,7 +40,7 @@ public class ShakeCamera : MonoBehaviour
 		originalPos = camTransform.localPosition;
 	}
 
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		if (shake > 0)
 		{
