@@ -32,7 +32,7 @@ public class FPSWalker : MonoBehaviour
 			moveDirection =
 				new Vector3(
 					Input.GetAxis("Horizontal"),
-					(float)0,
+					0,
 					Input.GetAxis("Vertical"));
 			moveDirection = transform.TransformDirection(moveDirection);
 			moveDirection *= speed;

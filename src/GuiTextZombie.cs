@@ -9,14 +9,14 @@ public class GuiTextZombie : MonoBehaviour
 		// Rows sit at fixed pixel offsets 20 apart in the top left and do not scale with the
 		// screen.
 		GUI.Label(
-			new Rect((float)10, (float)10, (float)300, (float)20),
+			new Rect(10, 10, 300, 20),
 			"Use the WASD keys  to move");
 		GUI.Label(
-			new Rect((float)10, (float)30, (float)300, (float)20), 
+			new Rect(10, 30, 300, 20), 
 		"Hold 'Shift' to run");
 		GUI.Label(
-			new Rect((float)10, (float)50, (float)300,
-				(float)20),
+			new Rect(10, 50, 300,
+				20),
 			"Press the keys 1-5 to test extra animations");
 	}
 

@@ -17,7 +17,7 @@ public class Loading : MonoBehaviour
 		for (; i < 20; i++) {
 			// Pools are spawned at -100 on every axis, out of view. The first fire batch gives
 			// names "fire10" to "fire119".
-			go = (GameObject) Instantiate (fire, new Vector3 ((float)- 100, (float)- 100, (float)- 100), Quaternion.identity);
+			go = (GameObject) Instantiate (fire, new Vector3 (-100, -100, -100), Quaternion.identity);
 			go.name = "fire1" + i;
 		}
 
@@ -25,21 +25,21 @@ public class Loading : MonoBehaviour
 		i = 0;
 		for (; i < 20; i++) {
 			// Zombies and humans are turned 180° about y.
-			go = (GameObject) Instantiate (zombie, new Vector3 ((float)- 100, (float)- 100, (float)- 100), Quaternion.Euler ((float)0, (float)180, (float)0));
+			go = (GameObject) Instantiate (zombie, new Vector3 (-100, -100, -100), Quaternion.Euler (0, 180, 0));
 			go.name = "zombie1" + i;
 		}
 
 
 		i = 0;
 		for (; i < 20; i++) {
-			go = (GameObject) Instantiate (fire, new Vector3 ((float)- 100, (float)- 100, (float)- 100), Quaternion.identity);
+			go = (GameObject) Instantiate (fire, new Vector3 (-100, -100, -100), Quaternion.identity);
 			go.name = "fire2" + i;
 		}
 
 
 		i = 0;
 		for (; i < 20; i++) {
-			go = (GameObject) Instantiate (zombie, new Vector3 ((float)- 100, (float)- 100, (float)- 100), Quaternion.Euler ((float)0, (float)180, (float)0));
+			go = (GameObject) Instantiate (zombie, new Vector3 (-100, -100, -100), Quaternion.Euler (0, 180, 0));
 			go.name = "zombie2" + i;
 		}
 
@@ -48,7 +48,7 @@ public class Loading : MonoBehaviour
 
 		// Only 5 humans, against 40 fires and 40 zombies.
 		for (; i < 5; i++) {
-			go = (GameObject) Instantiate (human, new Vector3 ((float)- 100, (float)- 100, (float)- 100), Quaternion.Euler ((float)0, (float)180, (float)0));
+			go = (GameObject) Instantiate (human, new Vector3 (-100, -100, -100), Quaternion.Euler (0, 180, 0));
 			go.name = "human" + i;
 
 		}

@@ -92,17 +92,17 @@ public class MainMenu : MonoBehaviour
 		{
 			if (i > 0)
 				drums[i - 1].transform.position = Vector3.MoveTowards(drums[i - 1].transform.position, 
-				new Vector3(-6.533772f, 2.72f, (float)0), Time.deltaTime * 5);
+				new Vector3(-6.533772f, 2.72f, 0), Time.deltaTime * 5);
 			drums[i].transform.position = Vector3.MoveTowards(drums[i].transform.position, 
-			new Vector3(1.42f, 2.72f, (float)0), Time.deltaTime * 5);
+			new Vector3(1.42f, 2.72f, 0), Time.deltaTime * 5);
 		}
 		else if (prev)
 		{
 			// prev is only set after i goes down, so i + 1 is always a valid index here.
 			drums[i].transform.position = Vector3.MoveTowards(drums[i].transform.position, 
-			new Vector3(1.42f, 2.72f, (float)0), Time.deltaTime * 5);
+			new Vector3(1.42f, 2.72f, 0), Time.deltaTime * 5);
 			drums[i + 1].transform.position = Vector3.MoveTowards(drums[i + 1].transform.position, 
-			new Vector3(6.533772f, 2.72f, (float)0), Time.deltaTime * 5);
+			new Vector3(6.533772f, 2.72f, 0), Time.deltaTime * 5);
 		}
 	}
 
@@ -110,7 +110,7 @@ public class MainMenu : MonoBehaviour
 	{
 		// MoveTowards lands exactly on its target, so this exact match blocks paging until the
 		// slide ends.
-		if (drums[i].transform.position.Equals(new Vector3(1.42f, 2.72f, (float)0)) & i > 0)
+		if (drums[i].transform.position.Equals(new Vector3(1.42f, 2.72f, 0)) & i > 0)
 		{
 			i--;
 			
@@ -134,7 +134,7 @@ public class MainMenu : MonoBehaviour
 
 	public virtual void nextBtnPressed()
 	{
-		if (drums[i].transform.position.Equals(new Vector3(1.42f, 2.72f, (float)0)) && i < ((System.Array)drums).Length - 1)
+		if (drums[i].transform.position.Equals(new Vector3(1.42f, 2.72f, 0)) && i < drums.Length - 1)
 		{
 			i++;
 			((Text)priceLabel.GetComponent(typeof(Text))).text = PlayerPrefs.GetInt("priceDrum" + i).ToString();

@@ -19,7 +19,7 @@ public class PowerUp : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator OnCollisionEnter(Collision collision)
 	{
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1);
 		Color color = gameObject.GetComponent<Renderer>().material.color;
 		color.a = 0;
 		gameObject.GetComponent<Renderer>().material.color = color;

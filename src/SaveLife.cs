@@ -34,24 +34,24 @@ public class SaveLife : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.DrawTexture(
-			new Rect((float)(Screen.width / 8), (float)(Screen.height / 4.2f), (float)(Screen.width / 1.4f), (float)(Screen.height / 3)), 
+			new Rect(Screen.width / 8, Screen.height / 4.2f, Screen.width / 1.4f, Screen.height / 3), 
 		imgBtnSaveLifeBG);
 		if (GUI.Button(
-			new Rect((float)(Screen.width / 4), (float)(Screen.height / 2.7f), (float)(Screen.width / 2), (float)(Screen.height / 2)),
+			new Rect(Screen.width / 4, Screen.height / 2.7f, Screen.width / 2, Screen.height / 2),
 		imgBtnSaveLife, "Continue"))
 		{
 			PlayerPrefs.SetInt ("canContinue", 1);
 		}
 		GUI.DrawTexture(
-			new Rect((float)(Screen.width / 4), (float)(Screen.height / 1.5f), (float)(Screen.width / 4 * 2), (float)(Screen.height / 14)), 
-		(Texture)emptyProgressBar);
+			new Rect(Screen.width / 4, Screen.height / 1.5f, Screen.width / 4 * 2, Screen.height / 14), 
+		emptyProgressBar);
 		// At 1080 pixels wide, the full width is 270 * 2 = 540, so a timer of 5 draws 270 pixels.
 		GUI.DrawTexture(
-			new Rect((float)(Screen.width / 4),
-				(float)(Screen.height / 1.5f),
-				(float)(Screen.width / 4 * 2 * Mathf.Lerp((float)0, (float)1, timer / (float)10)),
-				(float)(Screen.height / 14)),
-			(Texture)fullProgressBar);
+			new Rect(Screen.width / 4,
+				Screen.height / 1.5f,
+				Screen.width / 4 * 2 * Mathf.Lerp(0, 1, timer / 10),
+				Screen.height / 14),
+			fullProgressBar);
 	}
 
 	public virtual void Main()

@@ -26,7 +26,7 @@ public class ShakeCamera : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		if ((UnityEngine.Object)camTransform == (UnityEngine.Object)null)
+		if (camTransform == null)
 		{
 			camTransform = GetComponent(typeof(Transform)) as Transform;
 		}
