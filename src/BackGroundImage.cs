@@ -10,7 +10,7 @@ public class BackGroundImage : MonoBehaviour
     public virtual void Start ()
     {
         // Negative half-screen offsets centre a full-screen inset on the texture's anchor point.
-        GetComponent<GUITexture> ().pixelInset = new Rect (0 - Screen.width / 2, 0 - Screen.height / 2, Screen.width, Screen.height);
+        GetComponent<GUITexture> ().pixelInset = new Rect (-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height);
     }
 
     public virtual void Update ()

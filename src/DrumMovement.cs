@@ -166,8 +166,7 @@ public class DrumMovement : MonoBehaviour
         {
             dead = true;
             gameObject.GetComponent<Rigidbody>().isKinematic = true;
-			ShakeCamera shakeCamera = null;
-			shakeCamera = (ShakeCamera) GameObject.FindGameObjectWithTag ("MainCamera").GetComponent ("ShakeCamera");
+			ShakeCamera shakeCamera = (ShakeCamera) GameObject.FindGameObjectWithTag ("MainCamera").GetComponent ("ShakeCamera");
 			shakeCamera.enabled = true;
 			shakeCamera.shake = 2;
             yield return new WaitForSeconds (1);

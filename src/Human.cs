@@ -24,10 +24,9 @@ public class Human : MonoBehaviour
 
 	public virtual void  Update ()
 	{
-		float y;
 		Vector3 Myangles = this.transform.eulerAngles;
 		// Forces a yaw of 180 every frame, whatever else rotates the human.
-		Myangles.y= y = 180;
+		Myangles.y = 180;
 		this.transform.eulerAngles = Myangles;
 	}
 
