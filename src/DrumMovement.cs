@@ -113,7 +113,7 @@ public class DrumMovement : MonoBehaviour
         // swipes.
         if (Input.GetKeyUp (KeyCode.RightArrow) || swipe_right == true) {
             swipe_right = false;
-			// When we swpie right we want to update our position to the next lane
+			// When we swipe right we want to update our position to the next lane
             if (current_lane_number == 1) {
                 current_lane_number++;
                 current_lane = lane2;

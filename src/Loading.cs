@@ -10,7 +10,7 @@ public class Loading : MonoBehaviour
 	public GameObject human;
 
 
-	// Create our player
+	// Create the out-of-view pools of fires, zombies and humans
 	public virtual void  Start ()
 	{
 		int i = 0;
